@@ -1,0 +1,130 @@
+using UnityEngine;
+
+[System.Serializable]
+public class submit_button_s : MonoBehaviour {
+
+    public Texture2D image;
+    [HideInInspector]
+    public float touch_x, touch_y;
+
+    [HideInInspector]
+    public float width, height;
+
+    [HideInInspector]
+    public float mask_width, mask_height;
+
+    [HideInInspector]
+    public float x, y;
+
+    [HideInInspector]
+    public float mask_x, mask_y;
+
+    float scale;
+
+    start_s start_s;
+
+    public submit_button_s()
+    {
+        this.scale = 1;
+    }
+    
+    public override void  Awake (){
+
+		GPGSUnityPlugin.EnableDebugLog(true);
+		GPGSUnityPlugin.StartPlay(true);
+		
+		GameObject money_control = GameObject.Find("start") as GameObject;
+		start_s = money_control.GetComponent("start_s") as start_s;
+		
+	}
+	public override void  Start () {
+
+
+		GPGSUnityPlugin.StartConnections(); 
+
+		width = (Screen.width / 2.5f);
+		height = Screen.height / 4;
+
+		x = (Screen.width - width) / 2;
+		y = Screen.height * 0.45f;
+
+		mask_width = width;
+		mask_height = height;
+
+		mask_x = x;
+		mask_y = y;
+
+		if (mask_width != width)
+		{
+			float r = mask_width - width;
+			mask_x = mask_x - r / 2;
+		}
+
+
+		if (mask_height != height)
+		{
+			float r = mask_height - height;
+			mask_y = mask_y - r / 2;
+		}
+
+
+	}
+
+
+	public override void  Update () {
+
+
+		int i; 
+
+		scale = 1;
+		
+		for (i = 0; i < Input.touchCount; i++)
+		{
+			touch_x = Input.GetTouch(i).position.x;
+			touch_y = Screen.height - Input.GetTouch(i).position.y;
+
+
+
+			if (!(touch_x <= mask_x || touch_x >= mask_x + mask_width || touch_y <= mask_y || touch_y >= mask_y + mask_height))
+			{
+				scale = 1.1f;
+				if (Input.GetTouch(i).phase == TouchPhase.Began)
+				{
+					print("submit was pressed");
+					GPGSUnityPlugin.BeginUserInitiatedSignIn(); 
+					if (start_s.score <= 70)
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_1", (long)start_s.score);
+					if (start_s.score > 70 && start_s.score <= 140)
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_2", (long)start_s.score);
+					if (start_s.score > 140 && start_s.score <= 400)
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_3", (long)start_s.score);
+					if (start_s.score > 400 && start_s.score <= 600)
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_4", (long)start_s.score);
+					if (start_s.score > 600)
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_5", (long)start_s.score);
+					GPGSUnityPlugin.ShowLeaderboards();
+				}
+					 
+			}
+
+		}
+
+
+	}
+
+    public override void OnGUI()
+    {
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2, y + height / 2));
+		GUI.DrawTexture(new Rect(x, y, width, height), image);
+	}
+
+    public override void pause()
+    {
+        this.enabled = false;
+    }
+
+    public override void play()
+    {
+        this.enabled = true;
+    }
+}
