@@ -8,7 +8,7 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
-        Player.Boot("scene_menu");
+        Player.Boot("scene_menu", Environment.TickCount);
         string line;
         while (!Player.quit && (line = Console.ReadLine()) != null)
         {

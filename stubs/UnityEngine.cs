@@ -269,7 +269,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        internal static System.Random random = new System.Random();
         public static float value => (float)random.NextDouble();
     }
 
@@ -355,9 +355,10 @@ namespace UnityEngine
         // A prefab: a template to instantiate, never found, updated or drawn itself.
         public static GameObject Prefab(string name) => new GameObject(name, false);
 
-        // Starts the player afresh, as a new run of the game, on the given scene.
-        public static void Boot(string first)
+        // Starts the player afresh, as a new run of the game with Random seeded, on the given scene.
+        public static void Boot(string first, int seed)
         {
+            Random.random = new System.Random(seed);
             quit = false;
             now = 0;
             Application.targetFrameRate = -1;
