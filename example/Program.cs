@@ -13,13 +13,13 @@ public static class Program
         while (!Player.quit && (line = Console.ReadLine()) != null)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var count = words.Length > 1 && int.TryParse(words.Last(), out var n) ? n : 1;
+            int Count(int at) => words.Length > at && int.TryParse(words[at], out var n) ? n : 1;
             switch (words.FirstOrDefault())
             {
                 case null:
                     break;
                 case "wait":
-                    Frames(count);
+                    Frames(Count(1));
                     break;
                 case "key" when words.Length == 2:
                     Player.KeyDown(words[1]);
@@ -40,8 +40,7 @@ public static class Program
                     Frames(1);
                     break;
                 case "touch" when words.Length >= 3 && float.TryParse(words[1], out var x) && float.TryParse(words[2], out var y):
-                    if (words.Length == 3)
-                        count = 1;
+                    var count = Count(3);
                     for (var i = 0; i < count && !Player.quit; i++)
                     {
                         Player.Touch(x, y, i == 0 ? TouchPhase.Began : i == count - 1 ? TouchPhase.Ended : TouchPhase.Stationary);
