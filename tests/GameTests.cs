@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +87,7 @@ public class GameTests : Play
     [InlineData("0:510 1:352 2:045", 3)]
     [InlineData("0:105 1:325", 0)]
     [InlineData("0:105 1:325 3:105", 0)]
+    [InlineData("0:310 1:410 3:512 2:210", 7)]
     public void Three_of_a_colour_in_a_row_a_column_or_a_diagonal_burst_for_a_point_each(string pieces, int score)
     {
         Playing();
@@ -94,6 +96,7 @@ public class GameTests : Play
         Until(() => Live<block_s>().Any(block => block.end == 1), 30);
         var bursting = Live<block_s>().Where(block => block.end == 1).ToList();
         Assert.Equal(score, bursting.Count);
+        Assert.Equal(score, (int)typeof(start_s).GetField("for_del_step", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Start));
 
         var shown = bursting.Select(block => block.blocks[block.index].renderer).ToList();
         var flashed = false;

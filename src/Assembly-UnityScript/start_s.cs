@@ -109,6 +109,8 @@ public class start_s : MonoBehaviour
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
+					for (k = (0); ((k) < (15)); k++)
+						count_arr[k] = (GameObject)null;
 					for (i2 = 0; ((i2) < (6)); i2++)
 					{
 						if ((((i) - (i2)) >= (0)))
@@ -182,6 +184,8 @@ public class start_s : MonoBehaviour
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
+					for (k = (0); ((k) < (15)); k++)
+						count_arr[k] = (GameObject)null;
 					for (i2 = 5; ((i2) > (-1)); i2--)
 					{
 						if (((i) > (0)))
@@ -257,6 +261,8 @@ public class start_s : MonoBehaviour
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
+					for (k = (0); ((k) < (15)); k++)
+						count_arr[k] = (GameObject)null;
 					for (i2 = (0); ((i2) < (6)); i2++)
 					{
 						x = (int)i2;
@@ -329,6 +335,8 @@ public class start_s : MonoBehaviour
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
+					for (k = (0); ((k) < (15)); k++)
+						count_arr[k] = (GameObject)null;
 					for (i2 = (0); ((i2) < (16)); i2++)
 					{
 						x = (int)i;
