@@ -9,16 +9,16 @@ public class back_image_s : MonoBehaviour {
     {
     }
     
-    public override void  Start () {
+    public virtual void  Start () {
 	
 	}
 	
-	public override void  Update () {
+	public virtual void  Update () {
 		
 	
 	}
 	
-	public override void  OnGUI (){
+	public virtual void  OnGUI (){
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), back_image);
 	}
 }

@@ -34,7 +34,7 @@ public class button_music_s : MonoBehaviour
         value = 1;
     }
     
-    public override void  Start () {
+    public virtual void  Start () {
 
 		width = (Screen.width / 4.3f);
 		height = (Screen.height / 6.5f);
@@ -81,7 +81,7 @@ public class button_music_s : MonoBehaviour
 		}
 
 	}
-	public override void  Update () {
+	public virtual void  Update () {
 
 		step++; 
 
@@ -129,7 +129,7 @@ public class button_music_s : MonoBehaviour
 	
 	}
 	
-	public override void  OnGUI (){
+	public virtual void  OnGUI (){
 		
 		GUI.depth = -1; 
 
@@ -140,12 +140,12 @@ public class button_music_s : MonoBehaviour
 			GUI.DrawTexture(new Rect(x, y, width, height), image_off);
 	}
 
-    public override void pause()
+    public virtual void pause()
     {
         this.enabled = false;
     }
 
-    public override void play()
+    public virtual void play()
     {
         this.enabled = true;
     }

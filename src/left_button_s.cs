@@ -33,7 +33,7 @@ public class left_button_s : MonoBehaviour {
         this.scale = 1;
     }
     
-    public override void  Start () {
+    public virtual void  Start () {
 		
 		width = Screen.width / 4;
 		height = Screen.height / 8;
@@ -61,7 +61,7 @@ public class left_button_s : MonoBehaviour {
 		}
 
 	}
-	public override void  Update () {
+	public virtual void  Update () {
 
 
 		int i;
@@ -126,7 +126,7 @@ public class left_button_s : MonoBehaviour {
 	
 	}
 	
-	public override void  OnGUI (){
+	public virtual void  OnGUI (){
 		GUI.color =
 new
 UnityEngine.Color(1f,1f,1f,0.8f);
@@ -136,12 +136,12 @@ UnityEngine.Color(1f,1f,1f,0.8f);
 
 	}
 
-    public override void pause()
+    public virtual void pause()
     {
         this.enabled = false;
     }
 
-    public override void play()
+    public virtual void play()
     {
         this.enabled = true;
     }

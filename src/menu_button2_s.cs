@@ -25,7 +25,7 @@ public class menu_button2_s : MonoBehaviour {
 
     start_s start_s;
 
-    public override void Awake()
+    public virtual void Awake()
     {
         
 		GameObject money_control = GameObject.Find("start") as GameObject;
@@ -37,7 +37,7 @@ public class menu_button2_s : MonoBehaviour {
         this.scale = 1;
     }
     
-    public override void  Start(){
+    public virtual void  Start(){
 
 		width = Screen.width / 4;
 		height = Screen.height / 7;
@@ -68,7 +68,7 @@ public class menu_button2_s : MonoBehaviour {
 	}
 
 
-	public override void  Update () {
+	public virtual void  Update () {
 
 
 		int i; 
@@ -95,18 +95,18 @@ public class menu_button2_s : MonoBehaviour {
 
 	}
 	
-	public override void  OnGUI (){
+	public virtual void  OnGUI (){
 
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2, y + height / 2));
 		GUI.DrawTexture(new Rect(x, y, width, height), image);
 	}
 
-    public override void pause()
+    public virtual void pause()
     {
         this.enabled = false;
     }
 
-    public override void play()
+    public virtual void play()
     {
         this.enabled = true;
     }

@@ -35,7 +35,7 @@ public class right_button_s : MonoBehaviour {
         this.scale = 1;
     }
     
-    public override void  Start () {
+    public virtual void  Start () {
 	
 		width = Screen.width / 4;
 		height = Screen.height / 8;
@@ -64,7 +64,7 @@ public class right_button_s : MonoBehaviour {
 
 		my_camera = GameObject.Find("camera");
 	}
-	public override void  Update () {
+	public virtual void  Update () {
 
 
 		int i;
@@ -130,7 +130,7 @@ public class right_button_s : MonoBehaviour {
 	
 	}
 	
-	public override void  OnGUI (){
+	public virtual void  OnGUI (){
 GUI.color =
 new
 UnityEngine.Color(1f,1f,1f,0.8f);
@@ -139,12 +139,12 @@ UnityEngine.Color(1f,1f,1f,0.8f);
 		GUI.DrawTexture(new Rect(x, y, width, height), image);
 	}
 
-    public override void pause()
+    public virtual void pause()
     {
         this.enabled = false;
     }
 
-    public override void play()
+    public virtual void play()
     {
         this.enabled = true;
     }

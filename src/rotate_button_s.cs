@@ -33,7 +33,7 @@ public class rotate_button_s : MonoBehaviour {
         this.scale = 1;
     }
     
-    public override void  Start () {
+    public virtual void  Start () {
 
 		
 		width = Screen.width / 4;
@@ -65,7 +65,7 @@ public class rotate_button_s : MonoBehaviour {
 		fall_button_s = fall_control.GetComponent("fall_button_s") as fall_button_s;
 
 	}
-	public override void  Update () {
+	public virtual void  Update () {
 
 
 		int stat = 0; 
@@ -118,17 +118,17 @@ public class rotate_button_s : MonoBehaviour {
 	
 	}
 
-    public override void pause()
+    public virtual void pause()
     {
         this.enabled = false;
     }
 
-    public override void play()
+    public virtual void play()
     {
         this.enabled = true;
     }
 	
-	public override void  OnGUI (){
+	public virtual void  OnGUI (){
 GUI.color =
 new
 UnityEngine.Color(1f,1f,1f,0.8f);

@@ -28,7 +28,7 @@ public class submit_button_s : MonoBehaviour {
         this.scale = 1;
     }
     
-    public override void  Awake (){
+    public virtual void  Awake (){
 
 		GPGSUnityPlugin.EnableDebugLog(true);
 		GPGSUnityPlugin.StartPlay(true);
@@ -37,7 +37,7 @@ public class submit_button_s : MonoBehaviour {
 		start_s = money_control.GetComponent("start_s") as start_s;
 		
 	}
-	public override void  Start () {
+	public virtual void  Start () {
 
 
 		GPGSUnityPlugin.StartConnections(); 
@@ -71,7 +71,7 @@ public class submit_button_s : MonoBehaviour {
 	}
 
 
-	public override void  Update () {
+	public virtual void  Update () {
 
 
 		int i; 
@@ -112,18 +112,18 @@ public class submit_button_s : MonoBehaviour {
 
 	}
 
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2, y + height / 2));
 		GUI.DrawTexture(new Rect(x, y, width, height), image);
 	}
 
-    public override void pause()
+    public virtual void pause()
     {
         this.enabled = false;
     }
 
-    public override void play()
+    public virtual void play()
     {
         this.enabled = true;
     }

@@ -28,7 +28,7 @@ public class touch_button_script : MonoBehaviour
         this.scale = 1;
     }
     
-    public override void  Start () {
+    public virtual void  Start () {
 
 		width = 0;
 		height = 0;
@@ -60,7 +60,7 @@ public class touch_button_script : MonoBehaviour
 	}
 
 
-	public override void  Update () {
+	public virtual void  Update () {
 
 
 		int i; 
@@ -84,18 +84,18 @@ public class touch_button_script : MonoBehaviour
 
 	}
 
-    public override void  OnGUI (){
+    public virtual void  OnGUI (){
 		
 
 		GUI.DrawTexture(new Rect(x, y, width, height), image);
 	}
 
-    public override void pause()
+    public virtual void pause()
     {
         this.enabled = false;
     }
 
-    public override void play()
+    public virtual void play()
     {
         this.enabled = true;
     }

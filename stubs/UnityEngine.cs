@@ -143,15 +143,8 @@ namespace UnityEngine
         internal bool started;
     }
 
-    // The engine calls each message by name on the most-derived type, so scripts that hide these are called too.
     public class MonoBehaviour : Behaviour
     {
-        public virtual void Awake() { }
-        public virtual void Start() { }
-        public virtual void Update() { }
-        public virtual void OnGUI() { }
-        public virtual void pause() { }
-        public virtual void play() { }
         public static void print(object message) => Console.WriteLine(message);
     }
 
