@@ -16,7 +16,7 @@ public class fps_s : MonoBehaviour
 	public fps_s()
 	{
 		updateInterval = 0.5f;
-		verefy_enabled = (1);
+		verefy_enabled = 1;
 	}
 	public virtual void Start()
 	{
@@ -27,17 +27,17 @@ public class fps_s : MonoBehaviour
 		timeleft -= Time.deltaTime;
 		accum += Time.timeScale / Time.deltaTime;
 		frames++;
-		if (((timeleft) <= (0.0)))
+		if (timeleft <= 0.0)
 		{
-			curr_fps = accum / (frames);
+			curr_fps = accum / frames;
 			fps_text = "fps:" + curr_fps.ToString("f0");
 			timeleft = updateInterval;
-			accum = (0.0f);
-			frames = (0);
+			accum = 0.0f;
+			frames = 0;
 		}
-		if (((verefy_enabled) == (1)))
+		if (verefy_enabled == 1)
 		{
-			if ((((double)(curr_fps)) < ((double)(28))))
+			if (curr_fps < 28)
 				fps_verefy -= 0.3f;
 			else
 				fps_verefy += 0.1f;
@@ -48,6 +48,6 @@ public class fps_s : MonoBehaviour
 	}
 	public virtual void Main()
 	{
-		Application.targetFrameRate = (30);
+		Application.targetFrameRate = 30;
 	}
 }

@@ -12,7 +12,7 @@ public class scroll_s : MonoBehaviour
 	public virtual void Update()
 	{
 		q += 0.0002f;
-		renderer.material.mainTextureOffset = new Vector2(q, (0.0f));
+		renderer.material.mainTextureOffset = new Vector2(q, 0.0f);
 	}
 	public virtual void Main()
 	{

@@ -7,7 +7,7 @@ public class set_fps_s : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		Application.targetFrameRate = (30);
+		Application.targetFrameRate = 30;
 	}
 	public virtual void Update()
 	{

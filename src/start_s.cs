@@ -69,8 +69,8 @@ public class start_s : MonoBehaviour
 	private float score_font2_height;
 	public start_s()
 	{
-		grid = (int[,])System.Array.CreateInstance(typeof(int), new int[]{6, 18});
-		all_blocks = (GameObject[,])System.Array.CreateInstance(typeof(GameObject), new int[]{6, 18});
+		grid = new int[6, 18];
+		all_blocks = new GameObject[6, 18];
 		count_arr = new GameObject[15];
 		for_del = new GameObject[300];
 		gameplay = 1;
@@ -81,58 +81,58 @@ public class start_s : MonoBehaviour
 		gui_s = (gui_s)GameObject.Find("gui_drawer").GetComponent("gui_s");
 		my_camera = GameObject.Find("camera");
 		music = (int)UnityScript.Lang.UnityBuiltins.parseFloat(PlayerPrefs.GetString("music"));
-		border_x = (Screen.width) * (0.7f);
+		border_x = Screen.width * 0.7f;
 		border_y = 0;
-		border_width = (Screen.width) * (0.3f);
-		border_height = (Screen.height) * (0.13f);
-		score_font1_x = (Screen.width) * (0.7f);
+		border_width = Screen.width * 0.3f;
+		border_height = Screen.height * 0.13f;
+		score_font1_x = Screen.width * 0.7f;
 		score_font1_y = 0;
-		score_font1_width = (Screen.width) * (0.3f);
-		score_font1_height = (Screen.height) * (0.13f);
-		score_font2_x = (Screen.width) * (0.695f);
+		score_font1_width = Screen.width * 0.3f;
+		score_font1_height = Screen.height * 0.13f;
+		score_font2_x = Screen.width * 0.695f;
 		score_font2_y = 0;
-		score_font2_width = (Screen.width) * (0.29f);
-		score_font2_height = (Screen.height) * (0.128f);
+		score_font2_width = Screen.width * 0.29f;
+		score_font2_height = Screen.height * 0.128f;
 	}
 	public virtual void Update()
 	{
 		if (time < 200)
 			time++;
-		if (((time) == (1000)))
+		if (time == 1000)
 		{
-			if (verefy == (1))
+			if (verefy == 1)
 			{
 				verefy = 0;
 				for_del_step = 0;
-				for (i = (15); ((i) > (1)); )
+				for (i = 15; i > 1; )
 				{
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
-					for (k = (0); ((k) < (15)); k++)
-						count_arr[k] = (GameObject)null;
-					for (i2 = 0; ((i2) < (6)); i2++)
+					for (k = 0; k < count_arr.Length; k++)
+						count_arr[k] = null;
+					for (i2 = 0; i2 < 6; i2++)
 					{
-						if ((((i) - (i2)) >= (0)))
+						if (i - i2 >= 0)
 						{
-							x = (int)i2;
-							y = (int)((i) - (i2));
-							if (((all_blocks[(int)x, (int)y]) != (null)))
+							x = i2;
+							y = i - i2;
+							if (all_blocks[x, y] != null)
 							{
-								block_s = (block_s)all_blocks[(int)x, (int)y].GetComponent("block_s");
-								if ((i2 == (0)))
-									curr_index = (int)block_s.index;
-								if (((curr_index) != (block_s.index)))
+								block_s = (block_s)all_blocks[x, y].GetComponent("block_s");
+								if (i2 == 0)
+									curr_index = block_s.index;
+								if (curr_index != block_s.index)
 								{
-									curr_index = (int)block_s.index;
-									if ((count < (3)))
+									curr_index = block_s.index;
+									if (count < 3)
 									{
 										i2--;
 										count = 0;
-										for (k = (0); ((k) < (10)); k++)
+										for (k = 0; k < 10; k++)
 										{
 											arr_step = 0;
-											count_arr[k] = (GameObject)null;
+											count_arr[k] = null;
 										}
 									}
 									else
@@ -142,23 +142,23 @@ public class start_s : MonoBehaviour
 								}
 								else
 								{
-									if ((end_arr == (0)))
+									if (end_arr == 0)
 									{
 										count++;
-										count_arr[arr_step] = all_blocks[(int)x, (int)y];
+										count_arr[arr_step] = all_blocks[x, y];
 										arr_step++;
 									}
 								}
 							}
 							else
 							{
-								if ((count < (3)))
+								if (count < 3)
 								{
 									count = 0;
-									for (k = (0); ((k) < (10)); k++)
+									for (k = 0; k < 10; k++)
 									{
 										arr_step = 0;
-										count_arr[k] = (GameObject)null;
+										count_arr[k] = null;
 									}
 								}
 								else
@@ -168,48 +168,48 @@ public class start_s : MonoBehaviour
 							}
 						}
 					}
-					for (k = (0); ((k) < (15)); k++)
+					for (k = 0; k < count_arr.Length; k++)
 					{
-						if ((((count_arr[k]) != (null)) && ((count) >= (3))))
+						if (count_arr[k] != null && count >= 3)
 						{
 							block_s = (block_s)count_arr[k].GetComponent("block_s");
-							for_del[(int)for_del_step] = count_arr[k];
+							for_del[for_del_step] = count_arr[k];
 							for_del_step++;
 						}
 					}
 					i--;
 				}
-				for (i = (16); ((i) > (1)); )
+				for (i = 16; i > 1; )
 				{
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
-					for (k = (0); ((k) < (15)); k++)
-						count_arr[k] = (GameObject)null;
-					for (i2 = 5; ((i2) > (-1)); i2--)
+					for (k = 0; k < count_arr.Length; k++)
+						count_arr[k] = null;
+					for (i2 = 5; i2 > -1; i2--)
 					{
-						if (((i) > (0)))
+						if (i > 0)
 						{
-							x = (int)i2;
-							y = (int)(((i) - (5 - i2)));
-							if (((y) < (0)))
-								y = (int)0;
-							if ((((all_blocks[(int)x, (int)y]) != (null)) && ((((i) - (5 - i2))) > (-1))))
+							x = i2;
+							y = i - (5 - i2);
+							if (y < 0)
+								y = 0;
+							if (all_blocks[x, y] != null && i - (5 - i2) > -1)
 							{
-								block_s = (block_s)all_blocks[(int)x, (int)y].GetComponent("block_s");
-								if ((i2 == 5))
-									curr_index = (int)block_s.index;
-								if (((curr_index) != (block_s.index)))
+								block_s = (block_s)all_blocks[x, y].GetComponent("block_s");
+								if (i2 == 5)
+									curr_index = block_s.index;
+								if (curr_index != block_s.index)
 								{
-									curr_index = (int)block_s.index;
-									if ((count < 3))
+									curr_index = block_s.index;
+									if (count < 3)
 									{
 										i2++;
 										count = 0;
-										for (k = (0); ((k) < (10)); k++)
+										for (k = 0; k < 10; k++)
 										{
 											arr_step = 0;
-											count_arr[k] = (GameObject)null;
+											count_arr[k] = null;
 										}
 									}
 									else
@@ -219,23 +219,23 @@ public class start_s : MonoBehaviour
 								}
 								else
 								{
-									if ((end_arr == (0)))
+									if (end_arr == 0)
 									{
 										count++;
-										count_arr[arr_step] = all_blocks[(int)x, (int)y];
+										count_arr[arr_step] = all_blocks[x, y];
 										arr_step++;
 									}
 								}
 							}
 							else
 							{
-								if ((count < 3))
+								if (count < 3)
 								{
 									count = 0;
-									for (k = (0); ((k) < (10)); k++)
+									for (k = 0; k < 10; k++)
 									{
 										arr_step = 0;
-										count_arr[k] = (GameObject)null;
+										count_arr[k] = null;
 									}
 								}
 								else
@@ -245,46 +245,46 @@ public class start_s : MonoBehaviour
 							}
 						}
 					}
-					for (k = (0); ((k) < (15)); k++)
+					for (k = 0; k < count_arr.Length; k++)
 					{
-						if ((((count_arr[k]) != (null)) && ((count) >= (3))))
+						if (count_arr[k] != null && count >= 3)
 						{
 							block_s = (block_s)count_arr[k].GetComponent("block_s");
-							for_del[(int)for_del_step] = count_arr[k];
+							for_del[for_del_step] = count_arr[k];
 							for_del_step++;
 						}
 					}
 					i--;
 				}
-				for (i = (16); ((i) > (-1)); )
+				for (i = 16; i > -1; )
 				{
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
-					for (k = (0); ((k) < (15)); k++)
-						count_arr[k] = (GameObject)null;
-					for (i2 = (0); ((i2) < (6)); i2++)
+					for (k = 0; k < count_arr.Length; k++)
+						count_arr[k] = null;
+					for (i2 = 0; i2 < 6; i2++)
 					{
-						x = (int)i2;
-						y = (int)i;
-						if (((y) < (0)))
-							y = (int)0;
-						if (((all_blocks[(int)x, (int)y]) != (null)))
+						x = i2;
+						y = i;
+						if (y < 0)
+							y = 0;
+						if (all_blocks[x, y] != null)
 						{
-							block_s = (block_s)all_blocks[(int)x, (int)y].GetComponent("block_s");
-							if ((i2 == (0)))
-								curr_index = (int)block_s.index;
-							if (((curr_index) != (block_s.index)))
+							block_s = (block_s)all_blocks[x, y].GetComponent("block_s");
+							if (i2 == 0)
+								curr_index = block_s.index;
+							if (curr_index != block_s.index)
 							{
-								curr_index = (int)block_s.index;
-								if ((count < 3))
+								curr_index = block_s.index;
+								if (count < 3)
 								{
 									i2--;
 									count = 0;
-									for (k = (0); ((k) < (10)); k++)
+									for (k = 0; k < 10; k++)
 									{
 										arr_step = 0;
-										count_arr[k] = (GameObject)null;
+										count_arr[k] = null;
 									}
 								}
 								else
@@ -294,23 +294,23 @@ public class start_s : MonoBehaviour
 							}
 							else
 							{
-								if ((end_arr == (0)))
+								if (end_arr == 0)
 								{
 									count++;
-									count_arr[arr_step] = all_blocks[(int)x, (int)y];
+									count_arr[arr_step] = all_blocks[x, y];
 									arr_step++;
 								}
 							}
 						}
 						else
 						{
-							if ((count < 3))
+							if (count < 3)
 							{
 								count = 0;
-								for (k = (0); ((k) < (10)); k++)
+								for (k = 0; k < 10; k++)
 								{
 									arr_step = 0;
-									count_arr[k] = (GameObject)null;
+									count_arr[k] = null;
 								}
 							}
 							else
@@ -319,46 +319,46 @@ public class start_s : MonoBehaviour
 							}
 						}
 					}
-					for (k = (0); ((k) < (15)); k++)
+					for (k = 0; k < count_arr.Length; k++)
 					{
-						if ((((count_arr[k]) != (null)) && ((count) >= (3))))
+						if (count_arr[k] != null && count >= 3)
 						{
 							block_s = (block_s)count_arr[k].GetComponent("block_s");
-							for_del[(int)for_del_step] = count_arr[k];
+							for_del[for_del_step] = count_arr[k];
 							for_del_step++;
 						}
 					}
 					i--;
 				}
-				for (i = (0); ((i) < (6)); i++)
+				for (i = 0; i < 6; i++)
 				{
 					count = 0;
 					end_arr = 0;
 					arr_step = 0;
-					for (k = (0); ((k) < (15)); k++)
-						count_arr[k] = (GameObject)null;
-					for (i2 = (0); ((i2) < (16)); i2++)
+					for (k = 0; k < count_arr.Length; k++)
+						count_arr[k] = null;
+					for (i2 = 0; i2 < 16; i2++)
 					{
-						x = (int)i;
-						y = (int)i2;
-						if (((y) < (0)))
-							y = (int)0;
-						if (((all_blocks[(int)x, (int)y]) != (null)))
+						x = i;
+						y = i2;
+						if (y < 0)
+							y = 0;
+						if (all_blocks[x, y] != null)
 						{
-							block_s = (block_s)all_blocks[(int)x, (int)y].GetComponent("block_s");
-							if ((i2 == (0)))
-								curr_index = (int)block_s.index;
-							if (((curr_index) != (block_s.index)))
+							block_s = (block_s)all_blocks[x, y].GetComponent("block_s");
+							if (i2 == 0)
+								curr_index = block_s.index;
+							if (curr_index != block_s.index)
 							{
-								curr_index = (int)block_s.index;
-								if ((count < 3))
+								curr_index = block_s.index;
+								if (count < 3)
 								{
 									i2--;
 									count = 0;
-									for (k = (0); ((k) < (10)); k++)
+									for (k = 0; k < 10; k++)
 									{
 										arr_step = 0;
-										count_arr[k] = (GameObject)null;
+										count_arr[k] = null;
 									}
 								}
 								else
@@ -368,23 +368,23 @@ public class start_s : MonoBehaviour
 							}
 							else
 							{
-								if ((end_arr == (0)))
+								if (end_arr == 0)
 								{
 									count++;
-									count_arr[arr_step] = all_blocks[(int)x, (int)y];
+									count_arr[arr_step] = all_blocks[x, y];
 									arr_step++;
 								}
 							}
 						}
 						else
 						{
-							if ((count < 3))
+							if (count < 3)
 							{
 								count = 0;
-								for (k = (0); ((k) < (10)); k++)
+								for (k = 0; k < 10; k++)
 								{
 									arr_step = 0;
-									count_arr[k] = (GameObject)null;
+									count_arr[k] = null;
 								}
 							}
 							else
@@ -393,51 +393,51 @@ public class start_s : MonoBehaviour
 							}
 						}
 					}
-					for (k = (0); ((k) < (15)); k++)
+					for (k = 0; k < count_arr.Length; k++)
 					{
-						if ((((count_arr[k]) != (null)) && ((count) >= (3))))
+						if (count_arr[k] != null && count >= 3)
 						{
 							block_s = (block_s)count_arr[k].GetComponent("block_s");
-							for_del[(int)for_del_step] = count_arr[k];
+							for_del[for_del_step] = count_arr[k];
 							for_del_step++;
 						}
 					}
 				}
-				if ((for_del_step >= (3)))
+				if (for_del_step >= 3)
 					exp_sound_step = 1;
-				for (i = (0); ((i) < (for_del_step)); i++)
+				for (i = 0; i < for_del_step; i++)
 				{
-					block_s = (block_s)for_del[(int)i].GetComponent("block_s");
-					block_s.end = (int)1;
+					block_s = (block_s)for_del[i].GetComponent("block_s");
+					block_s.end = 1;
 				}
 			}
-			if (((gameplay) == (1)))
+			if (gameplay == 1)
 			{
 				create_rel++;
-				if (((create_rel) > (5)))
+				if (create_rel > 5)
 				{
 					create_rel = 0;
 					GameObject[] all_el;
 					all_el = GameObject.FindGameObjectsWithTag("all_blocks");
 					int ne_activ;
 					ne_activ = 0;
-					for (i = (0); ((i) < (all_el.Length)); i++)
+					for (i = 0; i < all_el.Length; i++)
 					{
-						block_s = (block_s)all_el[(int)i].GetComponent("block_s");
-						if (((block_s.no_active) == (0)))
+						block_s = (block_s)all_el[i].GetComponent("block_s");
+						if (block_s.no_active == 0)
 							ne_activ = 1;
 					}
-					if (((((ne_activ) == (0))) && ((GameObject.Find("triple_block(Clone)")) == (null))))
+					if (ne_activ == 0 && GameObject.Find("triple_block(Clone)") == null)
 					{
 						verefy = 1;
 						create++;
-						if (((create) == (2)))
+						if (create == 2)
 						{
 							create = 0;
 							Vector3 temp;
 							triple_block_s insta;
 							insta = (triple_block_s)((GameObject)Object.Instantiate(triple_block, new Vector3(1.6f, 11.2f, 0), Quaternion.Euler(0, 0, 0))).GetComponent("triple_block_s");
-							insta.index = (int)(Mathf.Ceil(Random.value * (3)) - (1));
+							insta.index = (int)(Mathf.Ceil(Random.value * 3) - 1);
 							temp = insta.transform.position;
 							temp.x = round(insta.transform.position.x);
 							insta.transform.position = temp;
@@ -449,50 +449,50 @@ public class start_s : MonoBehaviour
 					}
 				}
 			}
-			if (((interval) > (8)))
+			if (interval > 8)
 			{
-				if (((speed_up) > (35)))
+				if (speed_up > 35)
 				{
 					speed_up = 0;
-					if (((interval) > (8)))
-						interval -= (4);
+					if (interval > 8)
+						interval -= 4;
 				}
 			}
 			else
 			{
-				if (((speed_up) > (60)))
+				if (speed_up > 60)
 				{
 					speed_up = 0;
-					if (((interval) > (2)))
+					if (interval > 2)
 						interval--;
 				}
 			}
-			if (((end_ef) == (1)))
+			if (end_ef == 1)
 			{
 				my_camera.transform.rotation = Quaternion.Slerp(my_camera.transform.rotation, Quaternion.Euler(0, 2.5f, 0), 0.05f);
-				if (((i2) < (16)))
+				if (i2 < 16)
 				{
 					i++;
-					if (((i) > (5)))
+					if (i > 5)
 					{
 						i = 0;
-						if (((i2) < (16)))
+						if (i2 < 16)
 							i2++;
 					}
-					if (((all_blocks[(int)i, (int)i2]) != (null)))
+					if (all_blocks[i, i2] != null)
 					{
-						block_s = (block_s)all_blocks[(int)i, (int)i2].GetComponent("block_s");
-						block_s.game_end = (int)1;
+						block_s = (block_s)all_blocks[i, i2].GetComponent("block_s");
+						block_s.game_end = 1;
 					}
 				}
 				else
 				{
-					if (((one_button_create) == (0)))
+					if (one_button_create == 0)
 					{
-						one_button_create = (1);
+						one_button_create = 1;
 						fps_s fps;
 						fps = (fps_s)GameObject.Find("fps").GetComponent("fps_s");
-						if (((fps.fps_verefy) > (0)))
+						if (fps.fps_verefy > 0)
 							Object.Instantiate(submit_button, transform.position, transform.rotation);
 						Object.Instantiate(rateme_button, transform.position, transform.rotation);
 						Object.Instantiate(menu_button, transform.position, transform.rotation);
@@ -503,85 +503,85 @@ public class start_s : MonoBehaviour
 					}
 				}
 			}
-			if (((exp_sound_step) > (0)))
+			if (exp_sound_step > 0)
 			{
 				exp_sound_step++;
-				if ((((exp_sound_step) == (15))) && (((music) == (1))))
-					Object.Destroy((GameObject)Object.Instantiate(sound_exp, transform.position, transform.rotation), 0.4f);
+				if (exp_sound_step == 15 && music == 1)
+					Object.Destroy(Object.Instantiate(sound_exp, transform.position, transform.rotation), 0.4f);
 			}
 		}
 	}
 	public virtual float round( float num )
 	{
 		float finish_num;
-		if ((((double)(num)) < (0.1f)))
-			finish_num = (float)0;
+		if (num < 0.1f)
+			finish_num = 0;
 		else
 			finish_num = UnityScript.Lang.UnityBuiltins.parseFloat(num.ToString("#.#"));
 		return finish_num;
 	}
 	public virtual void OnGUI()
 	{
-		if (((one_button_create) == (1)))
+		if (one_button_create == 1)
 		{
 			string result;
 			result = string.Empty;
-			if (((score) <= (70)))
+			if (score <= 70)
 				result = "BEGINNER";
-			if ((((score) > (70)) && ((score) <= (140))))
+			if (score > 70 && score <= 140)
 				result = "STUDENT";
-			if ((((score) > (140)) && ((score) <= (400))))
+			if (score > 140 && score <= 400)
 				result = "PROFESSIONAL";
-			if ((((score) > (400)) && ((score) <= (600))))
+			if (score > 400 && score <= 600)
 				result = "SAGE";
-			if (((score) > (600)))
+			if (score > 600)
 				result = "GOD";
-			GUI.Label(new Rect(0, (Screen.height) * (0.5f), Screen.width, (Screen.height) * (0.5f)), ((((("score: " + score) + "\n -=") + result) + "=-")), current_font2);
-			GUI.Label(new Rect(0, (Screen.height) * (0.5f), Screen.width, (Screen.height) * (0.5f)), ((((("score: " + score) + "\n -=") + result) + "=-")), current_font);
+			GUI.Label(new Rect(0, Screen.height * 0.5f, Screen.width, Screen.height * 0.5f), "score: " + score + "\n -=" + result + "=-", current_font2);
+			GUI.Label(new Rect(0, Screen.height * 0.5f, Screen.width, Screen.height * 0.5f), "score: " + score + "\n -=" + result + "=-", current_font);
 		}
 		GUI.depth = -10;
-		if (((time) != (1000)))
+		if (time != 1000)
 		{
-			if (((time) < (200)))
+			if (time < 200)
 			{
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), loading_back);
-				GUI.DrawTexture(new Rect((Screen.width) * (0.18f), (Screen.height) * (0.76f), (Screen.width) * (0.7f), (Screen.height) * (0.07f)), loading_text);
+				GUI.DrawTexture(new Rect(Screen.width * 0.18f, Screen.height * 0.76f, Screen.width * 0.7f, Screen.height * 0.07f), loading_text);
 			}
-			if (((time) == (200)))
+			if (time == 200)
 			{
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), loading_back);
 				GUI.color = new Color(1, 1, 1, alpha);
-				GUI.DrawTexture(new Rect((Screen.width) * (0.1f), (Screen.height) * (0.78f), (Screen.width) * (0.8f), (Screen.height) * (0.05f)), loading_continue);
+				GUI.DrawTexture(new Rect(Screen.width * 0.1f, Screen.height * 0.78f, Screen.width * 0.8f, Screen.height * 0.05f), loading_continue);
 				GUI.color = new Color(1, 1, 1, 1);
 				down += 0.006f;
 				alpha += down;
 				alpha -= up;
-				if ((((double)(alpha)) > ((double)(1))))
+				if (alpha > 1)
 					up += 0.02f;
-				if ((((double)(alpha)) <= ((double)(0))))
+				if (alpha <= 0)
 				{
 					down = 0;
 					up = 0;
 				}
-				if (((one_loaded) == (0)))
+				if (one_loaded == 0)
 				{
 					one_loaded = 1;
-					if (((UnityScript.Lang.UnityBuiltins.parseFloat(PlayerPrefs.GetString("music"))) == (1)))
+					if (UnityScript.Lang.UnityBuiltins.parseFloat(PlayerPrefs.GetString("music")) == 1)
 					{
 						int index;
-						index = (int)Mathf.Ceil(Random.value * (3));
-						if (((index) == (1)))
+						index = (int)Mathf.Ceil(Random.value * 3);
+						if (index == 1)
 							audio.clip = mus1;
-						if (((index) == (2)))
+						if (index == 2)
 							audio.clip = mus2;
-						if (((index) == (3)))
+						if (index == 3)
 							audio.clip = mus3;
 						audio.Play();
 					}
 				}
 				if (Input.GetMouseButtonDown(0))
 				{
-					time = (1000);
+					time = 1000;
 					AdMobUnityPlugin.HideAds();
 				}
 			}
