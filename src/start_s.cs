@@ -419,15 +419,15 @@ public class start_s : MonoBehaviour
 					create_rel = 0;
 					GameObject[] all_el;
 					all_el = GameObject.FindGameObjectsWithTag("all_blocks");
-					int ne_activ;
-					ne_activ = 0;
+					int any_active;
+					any_active = 0;
 					for (i = 0; i < all_el.Length; i++)
 					{
 						block_s = (block_s)all_el[i].GetComponent("block_s");
 						if (block_s.no_active == 0)
-							ne_activ = 1;
+							any_active = 1;
 					}
-					if (ne_activ == 0 && GameObject.Find("triple_block(Clone)") == null)
+					if (any_active == 0 && GameObject.Find("triple_block(Clone)") == null)
 					{
 						verefy = 1;
 						create++;
