@@ -34,7 +34,7 @@ public class block_s : MonoBehaviour
         this.start_s = GameObject.Find("start").GetComponent("start_s") as start_s;
         this.start_s.grid[(int)(round(this.transform.position.x / 0.8f)), (int)(round(this.transform.position.y / 0.8f))] = 1;
         this.start_s.all_blocks[(int)(round(this.transform.position.x / 0.8f)), (int)(round(this.transform.position.y / 0.8f))] = this.gameObject;
-        (blocks[index].gameObject.renderer as Renderer).enabled = true;
+        blocks[index].renderer.enabled = true;
         if (pos_y() == 14)
         {
             MonoBehaviour.print("GAME OVER");
@@ -109,11 +109,11 @@ public class block_s : MonoBehaviour
             this.end_step += 1;
             if (this.end_step < 3)
             {
-                (blocks[index].renderer as Renderer).enabled = false;
+                blocks[index].renderer.enabled = false;
             }
             else if (this.end_time < 30)
             {
-                (blocks[index].renderer as Renderer).enabled = true;
+                blocks[index].renderer.enabled = true;
             }
             if (this.end_step == 6)
             {
@@ -125,7 +125,7 @@ public class block_s : MonoBehaviour
             }
             if (this.end_time == 30)
             {
-                (blocks[index].renderer as Renderer).enabled = false;
+                blocks[index].renderer.enabled = false;
                 UnityEngine.Object.Instantiate(blocks_end[index], this.transform.position + new Vector3(0.4f, 0.4f, 0), this.transform.rotation);
             }
             if (this.end_time == 70)

@@ -117,7 +117,7 @@ public class button_music_s : MonoBehaviour
 						else
 						{
 							value = 0;
-							PlayerPrefs.SetString("music", "0"); ;
+							PlayerPrefs.SetString("music", "0");
 
 							GetComponent<AudioSource>().Stop();
 						}

@@ -28,8 +28,7 @@ public class menu_button2_s : MonoBehaviour {
     public virtual void Awake()
     {
         
-		GameObject money_control = GameObject.Find("start") as GameObject;
-		start_s = money_control.GetComponent("start_s") as start_s;
+		start_s = GameObject.Find("start").GetComponent("start_s") as start_s;
     }
 
     public menu_button2_s()

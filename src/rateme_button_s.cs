@@ -30,8 +30,7 @@ public class rateme_button_s : MonoBehaviour {
     public virtual void Awake()
     {
         
-		GameObject money_control = GameObject.Find("start") as GameObject;
-		start_s = money_control.GetComponent("start_s") as start_s;
+		start_s = GameObject.Find("start").GetComponent("start_s") as start_s;
     }
 
     public rateme_button_s()

@@ -61,8 +61,7 @@ public class rotate_button_s : MonoBehaviour {
 			mask_y = mask_y - r / 2;
 		}
 
-		GameObject fall_control = GameObject.Find("gui_drawer") as GameObject;
-		fall_button_s = fall_control.GetComponent("fall_button_s") as fall_button_s;
+		fall_button_s = GameObject.Find("gui_drawer").GetComponent("fall_button_s") as fall_button_s;
 
 	}
 	public virtual void  Update () {
@@ -92,7 +91,7 @@ public class rotate_button_s : MonoBehaviour {
 				if (Input.GetTouch(i).phase == TouchPhase.Began)
 				{
 
-					block_object = GameObject.Find("triple_block(Clone)") as GameObject;
+					block_object = GameObject.Find("triple_block(Clone)");
 
 					if (block_object != null && fall_button_s.press == 0)
 					{

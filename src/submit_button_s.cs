@@ -33,8 +33,7 @@ public class submit_button_s : MonoBehaviour {
 		GPGSUnityPlugin.EnableDebugLog(true);
 		GPGSUnityPlugin.StartPlay(true);
 		
-		GameObject money_control = GameObject.Find("start") as GameObject;
-		start_s = money_control.GetComponent("start_s") as start_s;
+		start_s = GameObject.Find("start").GetComponent("start_s") as start_s;
 		
 	}
 	public virtual void  Start () {
@@ -93,15 +92,15 @@ public class submit_button_s : MonoBehaviour {
 					print("submit was pressed");
 					GPGSUnityPlugin.BeginUserInitiatedSignIn(); 
 					if (start_s.score <= 70)
-						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_1", (long)start_s.score);
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_1", start_s.score);
 					if (start_s.score > 70 && start_s.score <= 140)
-						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_2", (long)start_s.score);
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_2", start_s.score);
 					if (start_s.score > 140 && start_s.score <= 400)
-						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_3", (long)start_s.score);
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_3", start_s.score);
 					if (start_s.score > 400 && start_s.score <= 600)
-						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_4", (long)start_s.score);
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_4", start_s.score);
 					if (start_s.score > 600)
-						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_5", (long)start_s.score);
+						GPGSUnityPlugin.SubmitScore("LEADERBOARD_ID_5", start_s.score);
 					GPGSUnityPlugin.ShowLeaderboards();
 				}
 					 

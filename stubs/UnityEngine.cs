@@ -81,7 +81,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public Renderer renderer => GetComponent<Renderer>();
         public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
